@@ -1,0 +1,157 @@
+using System;
+
+internal sealed class ConfigRecord : v
+{
+    private int _retryCount;
+    private byte[] _payload;
+    private long _timestamp;
+    private int _flags;
+
+    public ConfigRecord() { }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public int GetRetryCount() { return _retryCount; }
+
+    public void SetRetryCount(int a)
+    {
+        _retryCount = a;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public byte[] GetPayload() { return _payload; }
+
+    public void SetPayload(byte[] a)
+    {
+        _payload = a;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public long GetTimestamp() { return _timestamp; }
+
+    public void SetTimestamp(long a)
+    {
+        _timestamp = a;
+    }
+
+    public int GetFlags()
+    {
+        return _flags;
+    }
+
+    public void SetFlags(int a)
+    {
+        _flags = a;
+    }
+}
+
+internal static class EmptyArrayHolder<T0>
+{
+    public static readonly T0[] EmptyArray = new T0[0];
+}
+
+internal sealed class ArrayElementRecord : fx
+{
+    private Array _array;
+    private long _index;
+
+    public ArrayElementRecord()
+    : base(23)
+    {
+    }
+
+    public Array GetArray()
+    {
+        return _array;
+    }
+
+    public void SetArray(Array a)
+    {
+        _array = a;
+    }
+
+    public long GetIndex()
+    {
+        return _index;
+    }
+
+    public void SetIndex(long a)
+    {
+        _index = a;
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public override object GetElementValue()
+    {
+        return _array.GetValue(_index);
+    }
+
+    [System.Runtime.CompilerServices.SpecialName]
+    public override void SetElementValue(object a)
+    {
+        _array.SetValue(a, _index);
+    }
+
+    public override h MergeFrom(h a)
+    {
+        this.gq(a.awv());
+        if (a.gq() == 23)
+        {
+            ArrayElementRecord tmp = (ArrayElementRecord)a;
+            SetArray(tmp.GetArray());
+            SetIndex(tmp.GetIndex());
+            awf(tmp.awf());
+        }
+        else
+        {
+            throw new ArgumentOutOfRangeException();
+        }
+        return this;
+    }
+
+    public override h CloneRecord()
+    {
+        ArrayElementRecord tmp = new ArrayElementRecord();
+        tmp.SetArray(_array);
+        tmp.SetIndex(_index);
+        tmp.awf(awf());
+        tmp.gq(awv());
+        return tmp;
+    }
+
+    public override bool IsEqualTo(fx a)
+    {
+        ArrayElementRecord other = (ArrayElementRecord)a;
+        return GetIndex() == other.GetIndex() && (object)GetArray() == (object)other.GetArray();
+    }
+}
+
+internal static class IntArrayUtils
+{
+    public static bool AreIntArraysEqual(int[] first, int[] second)
+    {
+        if (first == second)
+        {
+            return true;
+        }
+
+        if ((first == null) || (second == null))
+        {
+            return false;
+        }
+
+        if (first.Length != second.Length)
+        {
+            return false;
+        }
+
+        for (int i = 0; i < first.Length; i++)
+        {
+            if (first[i] != second[i])
+            {
+                return false;
+            }
+        }
+
+        return true;
+    }
+}
