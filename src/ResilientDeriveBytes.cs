@@ -58,11 +58,12 @@ internal sealed class ResilientDeriveBytes : DeriveBytes
             }
         }
 
-        // Null when the flag was already set or the call threw; the new fallback instance starts
-        // its output from the beginning.
+        // Null when the flag was already set or the call threw; a fallback instance, once made, goes on
+        // with its stream, and a new one starts its output from the beginning.
         if (result == null)
         {
-            inner = new ManagedDeriveBytes(password, salt, iterations);
+            if (!(inner is ManagedDeriveBytes))
+                inner = new ManagedDeriveBytes(password, salt, iterations);
             result = inner.GetBytes(cb);
         }
         return result;
