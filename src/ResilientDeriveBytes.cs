@@ -16,6 +16,7 @@ internal sealed class ResilientDeriveBytes : DeriveBytes
     readonly byte[] password;
     readonly byte[] salt;
     readonly int iterations;
+    int given;
 
     public ResilientDeriveBytes(byte[] passwordBytes, byte[] saltBytes, int iterationCount)
     {
@@ -59,13 +60,17 @@ internal sealed class ResilientDeriveBytes : DeriveBytes
         }
 
         // Null when the flag was already set or the call threw; a fallback instance, once made, goes on
-        // with its stream, and a new one starts its output from the beginning.
+        // with its stream, and a new one first passes over the bytes this instance has already given.
         if (result == null)
         {
             if (!(inner is ManagedDeriveBytes))
+            {
                 inner = new ManagedDeriveBytes(password, salt, iterations);
+                inner.GetBytes(given);
+            }
             result = inner.GetBytes(cb);
         }
+        given += cb;
         return result;
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Xunit;
 
@@ -33,6 +34,13 @@ public class ResilientDeriveBytesTests
     public void SuccessiveCallsContinueOneStream()
     {
         Assert.Equal("ea6c014dc72d6f8ccd1ed92ace1d41f0d8de8957", Hex(Derive("password", "salt", 2, 10, 10)));
+
+        // The fallback turns on between two calls of an instance that began with Rfc2898DeriveBytes.
+        typeof(ResilientDeriveBytes).GetField("useFallback", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+        var derive = new ResilientDeriveBytes(Encoding.ASCII.GetBytes("password"), Encoding.ASCII.GetBytes("saltSALT"), 2);
+        byte[] first = derive.GetBytes(10);
+        Derive("password", "salt", 2, 1);
+        Assert.Equal(Hex(Derive("password", "saltSALT", 2, 20)), Hex(first.Concat(derive.GetBytes(10)).ToArray()));
     }
 
     [Fact]
