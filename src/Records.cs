@@ -1,6 +1,6 @@
 using System;
 
-internal sealed class ConfigRecord : v
+internal sealed class ConfigRecord : ConfigRecordBase
 {
     private int _retryCount;
     private byte[] _payload;
@@ -49,7 +49,7 @@ internal static class EmptyArrayHolder<T0>
     public static readonly T0[] EmptyArray = new T0[0];
 }
 
-internal sealed class ArrayElementRecord : fx
+internal sealed class ArrayElementRecord : ElementRecord
 {
     private Array _array;
     private long _index;
@@ -91,15 +91,15 @@ internal sealed class ArrayElementRecord : fx
         _array.SetValue(a, _index);
     }
 
-    public override h MergeFrom(h a)
+    public override Record MergeFrom(Record a)
     {
-        this.gq(a.awv());
-        if (a.gq() == 23)
+        this.Code(a.CodeToCopy());
+        if (a.Code() == 23)
         {
             ArrayElementRecord tmp = (ArrayElementRecord)a;
             SetArray(tmp.GetArray());
             SetIndex(tmp.GetIndex());
-            awf(tmp.awf());
+            Extra(tmp.Extra());
         }
         else
         {
@@ -108,17 +108,17 @@ internal sealed class ArrayElementRecord : fx
         return this;
     }
 
-    public override h CloneRecord()
+    public override Record CloneRecord()
     {
         ArrayElementRecord tmp = new ArrayElementRecord();
         tmp.SetArray(_array);
         tmp.SetIndex(_index);
-        tmp.awf(awf());
-        tmp.gq(awv());
+        tmp.Extra(Extra());
+        tmp.Code(CodeToCopy());
         return tmp;
     }
 
-    public override bool IsEqualTo(fx a)
+    public override bool IsEqualTo(ElementRecord a)
     {
         ArrayElementRecord other = (ArrayElementRecord)a;
         return GetIndex() == other.GetIndex() && (object)GetArray() == (object)other.GetArray();

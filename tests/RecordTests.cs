@@ -8,7 +8,7 @@ public class RecordTests
         var record = new ArrayElementRecord();
         record.SetArray(array);
         record.SetIndex(index);
-        record.awf(extra);
+        record.Extra(extra);
         return record;
     }
 
@@ -29,21 +29,21 @@ public class RecordTests
         var original = Record(array, 2, 5);
         var clone = (ArrayElementRecord)original.CloneRecord();
         Assert.True(clone.IsEqualTo(original));
-        Assert.Equal(23, clone.gq());
-        Assert.Equal(5, clone.awf());
+        Assert.Equal(23, clone.Code());
+        Assert.Equal(5, clone.Extra());
         Assert.False(Record(array, 1, 5).IsEqualTo(original));
 
         var merged = (ArrayElementRecord)Record(new int[1], 0, 0).MergeFrom(original);
         Assert.Same(array, merged.GetArray());
         Assert.Equal(2, merged.GetIndex());
-        Assert.Equal(5, merged.awf());
+        Assert.Equal(5, merged.Extra());
     }
 
     [Fact]
     public void MergeFromAnotherKindOfRecordIsRefused()
     {
         var other = Record(new int[1], 0, 0);
-        other.gq(7);
+        other.Code(7);
         Assert.Throws<ArgumentOutOfRangeException>(() => Record(new int[1], 0, 0).MergeFrom(other));
     }
 

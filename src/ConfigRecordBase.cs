@@ -1,6 +1,6 @@
 /// <summary>
 /// The base of ConfigRecord, which uses nothing of it.
 /// </summary>
-internal abstract class v
+internal abstract class ConfigRecordBase
 {
 }

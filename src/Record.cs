@@ -1,21 +1,21 @@
 /// <summary>
 /// The base record: it keeps the record's type code.
 /// </summary>
-internal abstract class h
+internal abstract class Record
 {
     private int code;
 
-    protected h(int a)
+    protected Record(int a)
     {
         code = a;
     }
 
-    public int gq()
+    public int Code()
     {
         return code;
     }
 
-    public void gq(int a)
+    public void Code(int a)
     {
         code = a;
     }
@@ -23,12 +23,12 @@ internal abstract class h
     /// <summary>
     /// The code that MergeFrom and CloneRecord copy into another record.
     /// </summary>
-    public int awv()
+    public int CodeToCopy()
     {
         return code;
     }
 
-    public abstract h MergeFrom(h a);
+    public abstract Record MergeFrom(Record a);
 
-    public abstract h CloneRecord();
+    public abstract Record CloneRecord();
 }

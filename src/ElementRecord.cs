@@ -1,11 +1,11 @@
 /// <summary>
 /// A record with a value of its own, and one more value that it keeps and copies.
 /// </summary>
-internal abstract class fx : h
+internal abstract class ElementRecord : Record
 {
     private int extra;
 
-    protected fx(int a)
+    protected ElementRecord(int a)
     : base(a)
     {
     }
@@ -14,14 +14,14 @@ internal abstract class fx : h
 
     public abstract void SetElementValue(object a);
 
-    public abstract bool IsEqualTo(fx a);
+    public abstract bool IsEqualTo(ElementRecord a);
 
-    public int awf()
+    public int Extra()
     {
         return extra;
     }
 
-    public void awf(int a)
+    public void Extra(int a)
     {
         extra = a;
     }
