@@ -8,9 +8,9 @@ using System.Text;
 
 internal static class SignatureVerifier
 {
-    static ej _engine;
+    static RsaCipher _engine;
     static bool _initialized;
-    private static readonly da _exponent = da.akk(65537ul);
+    private static readonly BigNumber _exponent = BigNumber.FromUInt64(65537ul);
     private static readonly byte[] _keyData = LoadKey();
     private static readonly object _syncRoot = new object();
 
@@ -25,9 +25,9 @@ internal static class SignatureVerifier
         {
             if (_initialized)
                 return;
-            da key = new da(1, _keyData);
-            bk parameters = new bk(false, key, _exponent);
-            _engine = new ej(true, parameters, false);
+            BigNumber key = new BigNumber(1, _keyData);
+            RsaKey parameters = new RsaKey(false, key, _exponent);
+            _engine = new RsaCipher(true, parameters, false);
             _initialized = true;
         }
     }
@@ -44,7 +44,7 @@ internal static class SignatureVerifier
         if (content == null)
             return false;
         EnsureInitialized();
-        byte[] actual = dr.ana(content, seed, (bj)_engine);
+        byte[] actual = ObjectDigest.Compute(content, seed, (IBlockCipher)_engine);
         bool result = ByteArraysEqual(expected, actual);
         return result;
     }
@@ -70,13 +70,13 @@ internal static class SignatureVerifier
         {
             foreach (var item in contents)
             {
-                chunk = dr.ana(item);
+                chunk = ObjectDigest.Serialize(item);
                 ms.Write(chunk, 0, chunk.Length);
             }
             combined = ms.ToArray();
         }
-        dm cipher = new dm(combined, (long)seed);
-        return cipher.amt(checksum);
+        KeystreamCipher cipher = new KeystreamCipher(combined, (long)seed);
+        return cipher.Apply(checksum);
     }
 
 }

@@ -3,11 +3,11 @@ using System.Numerics;
 /// <summary>
 /// A big integer, on System.Numerics.BigInteger.
 /// </summary>
-internal sealed class da
+internal sealed class BigNumber
 {
     readonly BigInteger value;
 
-    da(BigInteger a)
+    BigNumber(BigInteger a)
     {
         value = a;
     }
@@ -15,7 +15,7 @@ internal sealed class da
     /// <summary>
     /// From an unsigned big-endian magnitude; sign 1 means positive, -1 negative.
     /// </summary>
-    public da(int sign, byte[] magnitude)
+    public BigNumber(int sign, byte[] magnitude)
     {
         // Little-endian with a trailing zero byte, so that BigInteger reads it as unsigned.
         byte[] little = new byte[magnitude.Length + 1];
@@ -24,9 +24,9 @@ internal sealed class da
         value = sign * new BigInteger(little);
     }
 
-    public static da akk(ulong a)
+    public static BigNumber FromUInt64(ulong a)
     {
-        return new da(new BigInteger(a));
+        return new BigNumber(new BigInteger(a));
     }
 
     public BigInteger Value()

@@ -4,11 +4,11 @@ using System.Numerics;
 /// The RSA operation: the input block, read as an unsigned big-endian number, raised to the key's
 /// exponent modulo its modulus; the output is big-endian, as many bytes as the modulus.
 /// </summary>
-internal sealed class ej : bj
+internal sealed class RsaCipher : IBlockCipher
 {
-    readonly bk key;
+    readonly RsaKey key;
 
-    public ej(bool forEncryption, bk parameters, bool flag)
+    public RsaCipher(bool forEncryption, RsaKey parameters, bool flag)
     {
         key = parameters;
     }
@@ -16,7 +16,7 @@ internal sealed class ej : bj
     public byte[] ProcessBlock(byte[] input)
     {
         BigInteger modulus = key.Modulus().Value();
-        BigInteger result = BigInteger.ModPow(new da(1, input).Value(), key.Exponent().Value(), modulus);
+        BigInteger result = BigInteger.ModPow(new BigNumber(1, input).Value(), key.Exponent().Value(), modulus);
         // ToByteArray is little-endian and may end in a zero sign byte, which is not part of the value.
         byte[] m = modulus.ToByteArray();
         byte[] output = new byte[m[m.Length - 1] == 0 ? m.Length - 1 : m.Length];

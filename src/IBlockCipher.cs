@@ -1,7 +1,7 @@
 /// <summary>
 /// A block cipher: one block in, one block out.
 /// </summary>
-internal interface bj
+internal interface IBlockCipher
 {
     byte[] ProcessBlock(byte[] input);
 }

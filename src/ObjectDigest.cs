@@ -3,12 +3,12 @@ using System.IO;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Cryptography;
 
-internal static class dr
+internal static class ObjectDigest
 {
     /// <summary>
     /// The bytes of one object, serialized with BinaryFormatter.
     /// </summary>
-    public static byte[] ana(object a)
+    public static byte[] Serialize(object a)
     {
         using (var ms = new MemoryStream())
         {
@@ -20,12 +20,12 @@ internal static class dr
     /// <summary>
     /// A SHA-256 digest of the seed and the object's bytes, run through the cipher.
     /// </summary>
-    public static byte[] ana(object a, ulong seed, bj cipher)
+    public static byte[] Compute(object a, ulong seed, IBlockCipher cipher)
     {
         using (var sha = SHA256.Create())
         {
             byte[] seedBytes = BitConverter.GetBytes(seed);
-            byte[] content = ana(a);
+            byte[] content = Serialize(a);
             sha.TransformBlock(seedBytes, 0, seedBytes.Length, null, 0);
             sha.TransformFinalBlock(content, 0, content.Length);
             return cipher.ProcessBlock(sha.Hash);
