@@ -1,5 +1,3 @@
-using System;
-
 internal sealed class ContainerInfo
 {
 	private byte flags;

@@ -296,11 +296,9 @@ public sealed class HidDeviceForm : Form
             wheelA, wheelB, wheelC, wheelD,
             eosAnalogConfigLocation, blufinConfigLocation
         };
-        var engine = cv.ajr();
-        var stream = cv.ajt();
         try
         {
-            engine.axr(stream, "", args);
+            cv.ajr().axr(cv.ajt(), "", args);
         }
         finally
         {

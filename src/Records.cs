@@ -9,7 +9,6 @@ internal sealed class ConfigRecord : ConfigRecordBase
 
     public ConfigRecord() { }
 
-    [System.Runtime.CompilerServices.SpecialName]
     public int GetRetryCount() { return _retryCount; }
 
     public void SetRetryCount(int a)
@@ -17,7 +16,6 @@ internal sealed class ConfigRecord : ConfigRecordBase
         _retryCount = a;
     }
 
-    [System.Runtime.CompilerServices.SpecialName]
     public byte[] GetPayload() { return _payload; }
 
     public void SetPayload(byte[] a)
@@ -25,7 +23,6 @@ internal sealed class ConfigRecord : ConfigRecordBase
         _payload = a;
     }
 
-    [System.Runtime.CompilerServices.SpecialName]
     public long GetTimestamp() { return _timestamp; }
 
     public void SetTimestamp(long a)
@@ -44,9 +41,9 @@ internal sealed class ConfigRecord : ConfigRecordBase
     }
 }
 
-internal static class EmptyArrayHolder<T0>
+internal static class EmptyArrayHolder<T>
 {
-    public static readonly T0[] EmptyArray = new T0[0];
+    public static readonly T[] EmptyArray = new T[0];
 }
 
 internal sealed class ArrayElementRecord : ElementRecord
@@ -79,13 +76,11 @@ internal sealed class ArrayElementRecord : ElementRecord
         _index = a;
     }
 
-    [System.Runtime.CompilerServices.SpecialName]
     public override object GetElementValue()
     {
         return _array.GetValue(_index);
     }
 
-    [System.Runtime.CompilerServices.SpecialName]
     public override void SetElementValue(object a)
     {
         _array.SetValue(a, _index);
@@ -96,10 +91,10 @@ internal sealed class ArrayElementRecord : ElementRecord
         this.Code(a.CodeToCopy());
         if (a.Code() == 23)
         {
-            ArrayElementRecord tmp = (ArrayElementRecord)a;
-            SetArray(tmp.GetArray());
-            SetIndex(tmp.GetIndex());
-            Extra(tmp.Extra());
+            ArrayElementRecord source = (ArrayElementRecord)a;
+            SetArray(source.GetArray());
+            SetIndex(source.GetIndex());
+            Extra(source.Extra());
         }
         else
         {
@@ -110,18 +105,18 @@ internal sealed class ArrayElementRecord : ElementRecord
 
     public override Record CloneRecord()
     {
-        ArrayElementRecord tmp = new ArrayElementRecord();
-        tmp.SetArray(_array);
-        tmp.SetIndex(_index);
-        tmp.Extra(Extra());
-        tmp.Code(CodeToCopy());
-        return tmp;
+        ArrayElementRecord clone = new ArrayElementRecord();
+        clone.SetArray(_array);
+        clone.SetIndex(_index);
+        clone.Extra(Extra());
+        clone.Code(CodeToCopy());
+        return clone;
     }
 
     public override bool IsEqualTo(ElementRecord a)
     {
         ArrayElementRecord other = (ArrayElementRecord)a;
-        return GetIndex() == other.GetIndex() && (object)GetArray() == (object)other.GetArray();
+        return GetIndex() == other.GetIndex() && GetArray() == other.GetArray();
     }
 }
 

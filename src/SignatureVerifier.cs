@@ -44,9 +44,8 @@ internal static class SignatureVerifier
         if (content == null)
             return false;
         EnsureInitialized();
-        byte[] actual = ObjectDigest.Compute(content, seed, (IBlockCipher)_engine);
-        bool result = ByteArraysEqual(expected, actual);
-        return result;
+        byte[] actual = ObjectDigest.Compute(content, seed, _engine);
+        return ByteArraysEqual(expected, actual);
     }
 
     static bool ByteArraysEqual(byte[] a, byte[] b)
@@ -107,11 +106,11 @@ internal static partial class IntegrityGuard
                 }
                 byte[] publicKeyToken = assemblyName.GetPublicKeyToken();
                 if (publicKeyToken != null && publicKeyToken.Length == 0)
-                    publicKeyToken = (byte[])null;
+                    publicKeyToken = null;
                 if (publicKeyToken != null)
-                    bytes.AddRange((IEnumerable<byte>)publicKeyToken);
+                    bytes.AddRange(publicKeyToken);
 
-                bytes.AddRange((IEnumerable<byte>)Encoding.Unicode.GetBytes(assemblyName.Name));
+                bytes.AddRange(Encoding.Unicode.GetBytes(assemblyName.Name));
 
                 int num = GetMetadataToken(typeof(IntegrityGuard));
                 int probeValue = ClockProbe.GetProbeValue();
@@ -127,10 +126,10 @@ internal static partial class IntegrityGuard
                 ulong hash = 0;
                 for (int index = 0; index != count; ++index)
                 {
-                    hash += (ulong)bytes[index];
+                    hash += bytes[index];
                     hash += hash << 20;
                     hash ^= hash >> 12;
-                    bytes[index] = (byte)0;
+                    bytes[index] = 0;
                 }
                 ulong step1 = hash + (hash << 6);
                 ulong step2 = step1 ^ (step1 >> 22);
@@ -161,7 +160,7 @@ internal static partial class IntegrityGuard
         };
         int length = data.Length;
         for (int index = 0; index != length; ++index)
-            data[index] ^= (byte)((uint)mask[index & 7] + (uint)index);
+            data[index] ^= (byte)(mask[index & 7] + index);
     }
 
    [MethodImpl(MethodImplOptions.NoInlining)]
@@ -175,15 +174,14 @@ internal static partial class IntegrityGuard
    [MethodImpl(MethodImplOptions.NoInlining)]
     private static bool IsCalledFromOwnAssembly()
     {
-        var stackTrace = new StackTrace();
-        StackFrame frame = stackTrace.GetFrame(3);
-        var methodBase = frame == null ? (MethodBase)null : frame.GetMethod();
-        var declaringType = (object)methodBase == null ? (Type)null : methodBase.DeclaringType;
-        if ((object)declaringType == typeof(System.RuntimeMethodHandle))
+        StackFrame frame = new StackTrace().GetFrame(3);
+        var methodBase = frame == null ? null : frame.GetMethod();
+        var declaringType = methodBase == null ? null : methodBase.DeclaringType;
+        if (declaringType == typeof(System.RuntimeMethodHandle))
             return false;
-        if ((object)declaringType == null)
+        if (declaringType == null)
             return false;
-        if ((object)declaringType.Assembly != typeof(IntegrityGuard).Assembly)
+        if (declaringType.Assembly != typeof(IntegrityGuard).Assembly)
             return false;
         return true;
     }
