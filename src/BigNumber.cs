@@ -7,9 +7,9 @@ internal sealed class BigNumber
 {
     readonly BigInteger value;
 
-    BigNumber(BigInteger a)
+    BigNumber(BigInteger number)
     {
-        value = a;
+        value = number;
     }
 
     /// <summary>
@@ -24,9 +24,9 @@ internal sealed class BigNumber
         value = sign * new BigInteger(little);
     }
 
-    public static BigNumber FromUInt64(ulong a)
+    public static BigNumber FromUInt64(ulong number)
     {
-        return new BigNumber(new BigInteger(a));
+        return new BigNumber(new BigInteger(number));
     }
 
     public BigInteger Value()

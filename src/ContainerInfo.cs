@@ -20,9 +20,9 @@ internal sealed class ContainerInfo
 		return blocks;
 	}
 
-	public void Blocks(Counter[] a)
+	public void Blocks(Counter[] value)
 	{
-		blocks = a;
+		blocks = value;
 	}
 
 	public Descriptor[] Descriptors()
@@ -30,9 +30,9 @@ internal sealed class ContainerInfo
 		return descriptors;
 	}
 
-	public void Descriptors(Descriptor[] a)
+	public void Descriptors(Descriptor[] value)
 	{
-		descriptors = a;
+		descriptors = value;
 	}
 
 	public string Label()
@@ -40,9 +40,9 @@ internal sealed class ContainerInfo
 		return label;
 	}
 
-	public void Label(string a)
+	public void Label(string value)
 	{
-		label = a;
+		label = value;
 	}
 
 	public int Count()
@@ -50,9 +50,9 @@ internal sealed class ContainerInfo
 		return count;
 	}
 
-	public void Count(int a)
+	public void Count(int value)
 	{
-		count = a;
+		count = value;
 	}
 
 	public int Offset()
@@ -60,9 +60,9 @@ internal sealed class ContainerInfo
 		return offset;
 	}
 
-	public void Offset(int a)
+	public void Offset(int value)
 	{
-		offset = a;
+		offset = value;
 	}
 
 	public byte Flags()
@@ -70,9 +70,9 @@ internal sealed class ContainerInfo
 		return flags;
 	}
 
-	public void Flags(byte a)
+	public void Flags(byte value)
 	{
-		flags = a;
+		flags = value;
 	}
 
 	/// <summary>

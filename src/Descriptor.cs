@@ -12,9 +12,9 @@ internal sealed class Descriptor
 		return number;
 	}
 
-	public void Number(int a)
+	public void Number(int value)
 	{
-		number = a;
+		number = value;
 	}
 
 	public bool Enabled()
@@ -22,8 +22,8 @@ internal sealed class Descriptor
 		return enabled;
 	}
 
-	public void Enabled(bool a)
+	public void Enabled(bool value)
 	{
-		enabled = a;
+		enabled = value;
 	}
 }

@@ -5,24 +5,24 @@ internal abstract class ElementRecord : Record
 {
     private int extra;
 
-    protected ElementRecord(int a)
-    : base(a)
+    protected ElementRecord(int typeCode)
+    : base(typeCode)
     {
     }
 
     public abstract object GetElementValue();
 
-    public abstract void SetElementValue(object a);
+    public abstract void SetElementValue(object value);
 
-    public abstract bool IsEqualTo(ElementRecord a);
+    public abstract bool IsEqualTo(ElementRecord record);
 
     public int Extra()
     {
         return extra;
     }
 
-    public void Extra(int a)
+    public void Extra(int value)
     {
-        extra = a;
+        extra = value;
     }
 }

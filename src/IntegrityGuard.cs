@@ -9,10 +9,10 @@ internal static partial class IntegrityGuard
             return ((long)_high << 32) | (uint)_low;
         }
 
-        internal void SetRuntimeHash(long a)
+        internal void SetRuntimeHash(long value)
         {
-            _high = (int)(a >> 32);
-            _low = (int)a;
+            _high = (int)(value >> 32);
+            _low = (int)value;
         }
     }
 

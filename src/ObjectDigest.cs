@@ -8,11 +8,11 @@ internal static class ObjectDigest
     /// <summary>
     /// The bytes of one object, serialized with BinaryFormatter.
     /// </summary>
-    public static byte[] Serialize(object a)
+    public static byte[] Serialize(object value)
     {
         using (var ms = new MemoryStream())
         {
-            new BinaryFormatter().Serialize(ms, a);
+            new BinaryFormatter().Serialize(ms, value);
             return ms.ToArray();
         }
     }
@@ -20,12 +20,12 @@ internal static class ObjectDigest
     /// <summary>
     /// A SHA-256 digest of the seed and the object's bytes, run through the cipher.
     /// </summary>
-    public static byte[] Compute(object a, ulong seed, IBlockCipher cipher)
+    public static byte[] Compute(object value, ulong seed, IBlockCipher cipher)
     {
         using (var sha = SHA256.Create())
         {
             byte[] seedBytes = BitConverter.GetBytes(seed);
-            byte[] content = Serialize(a);
+            byte[] content = Serialize(value);
             sha.TransformBlock(seedBytes, 0, seedBytes.Length, null, 0);
             sha.TransformFinalBlock(content, 0, content.Length);
             return cipher.ProcessBlock(sha.Hash);

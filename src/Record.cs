@@ -5,9 +5,9 @@ internal abstract class Record
 {
     private int code;
 
-    protected Record(int a)
+    protected Record(int typeCode)
     {
-        code = a;
+        code = typeCode;
     }
 
     public int Code()
@@ -15,9 +15,9 @@ internal abstract class Record
         return code;
     }
 
-    public void Code(int a)
+    public void Code(int value)
     {
-        code = a;
+        code = value;
     }
 
     /// <summary>
@@ -28,7 +28,7 @@ internal abstract class Record
         return code;
     }
 
-    public abstract Record MergeFrom(Record a);
+    public abstract Record MergeFrom(Record other);
 
     public abstract Record CloneRecord();
 }

@@ -11,23 +11,23 @@ internal sealed class ConfigRecord : ConfigRecordBase
 
     public int GetRetryCount() { return _retryCount; }
 
-    public void SetRetryCount(int a)
+    public void SetRetryCount(int value)
     {
-        _retryCount = a;
+        _retryCount = value;
     }
 
     public byte[] GetPayload() { return _payload; }
 
-    public void SetPayload(byte[] a)
+    public void SetPayload(byte[] value)
     {
-        _payload = a;
+        _payload = value;
     }
 
     public long GetTimestamp() { return _timestamp; }
 
-    public void SetTimestamp(long a)
+    public void SetTimestamp(long value)
     {
-        _timestamp = a;
+        _timestamp = value;
     }
 
     public int GetFlags()
@@ -35,9 +35,9 @@ internal sealed class ConfigRecord : ConfigRecordBase
         return _flags;
     }
 
-    public void SetFlags(int a)
+    public void SetFlags(int value)
     {
-        _flags = a;
+        _flags = value;
     }
 }
 
@@ -61,9 +61,9 @@ internal sealed class ArrayElementRecord : ElementRecord
         return _array;
     }
 
-    public void SetArray(Array a)
+    public void SetArray(Array value)
     {
-        _array = a;
+        _array = value;
     }
 
     public long GetIndex()
@@ -71,9 +71,9 @@ internal sealed class ArrayElementRecord : ElementRecord
         return _index;
     }
 
-    public void SetIndex(long a)
+    public void SetIndex(long value)
     {
-        _index = a;
+        _index = value;
     }
 
     public override object GetElementValue()
@@ -81,17 +81,17 @@ internal sealed class ArrayElementRecord : ElementRecord
         return _array.GetValue(_index);
     }
 
-    public override void SetElementValue(object a)
+    public override void SetElementValue(object value)
     {
-        _array.SetValue(a, _index);
+        _array.SetValue(value, _index);
     }
 
-    public override Record MergeFrom(Record a)
+    public override Record MergeFrom(Record other)
     {
-        this.Code(a.CodeToCopy());
-        if (a.Code() == 23)
+        this.Code(other.CodeToCopy());
+        if (other.Code() == 23)
         {
-            ArrayElementRecord source = (ArrayElementRecord)a;
+            ArrayElementRecord source = (ArrayElementRecord)other;
             SetArray(source.GetArray());
             SetIndex(source.GetIndex());
             Extra(source.Extra());
@@ -113,9 +113,9 @@ internal sealed class ArrayElementRecord : ElementRecord
         return clone;
     }
 
-    public override bool IsEqualTo(ElementRecord a)
+    public override bool IsEqualTo(ElementRecord record)
     {
-        ArrayElementRecord other = (ArrayElementRecord)a;
+        ArrayElementRecord other = (ArrayElementRecord)record;
         return GetIndex() == other.GetIndex() && GetArray() == other.GetArray();
     }
 }
