@@ -112,15 +112,15 @@ internal static partial class IntegrityGuard
 
                 bytes.AddRange(Encoding.Unicode.GetBytes(assemblyName.Name));
 
-                int num = GetMetadataToken(typeof(IntegrityGuard));
+                int typeToken = GetMetadataToken(typeof(IntegrityGuard));
                 int probeValue = ClockProbe.GetProbeValue();
-                bytes.Add((byte)(num >> 16));
+                bytes.Add((byte)(typeToken >> 16));
                 bytes.Add((byte)(probeValue >> 24));
-                bytes.Add((byte)(num >> 8));
+                bytes.Add((byte)(typeToken >> 8));
                 bytes.Add((byte)probeValue);
-                bytes.Add((byte)(num >> 24));
+                bytes.Add((byte)(typeToken >> 24));
                 bytes.Add((byte)(probeValue >> 16));
-                bytes.Add((byte)num);
+                bytes.Add((byte)typeToken);
                 bytes.Add((byte)(probeValue >> 8));
                 int count = bytes.Count;
                 ulong hash = 0;
